@@ -170,13 +170,11 @@ public class GameController : MonoBehaviour
     private void InitNewObject(string objectName)
     {
         print("init obj: " + objectName);
-        objectEvent evt = xmlReader.GetOptionsForObject(objectName);
-
         // The event is stored before the tube spawns anything, because ShowOptions and ChoseOption
         // read the options from it later.
-        currentEvt = evt;
+        currentEvt = xmlReader.GetOptionsForObject(objectName);
 
-        tube.SpawnNewItem(evt.objectAssetName);
+        tube.SpawnNewItem(currentEvt.objectAssetName);
 
         float randomWaitTime = Random.Range(2.0f, 4.5f);
         InitShowOptionsDelayed( randomWaitTime);

@@ -44,16 +44,12 @@ public class NewsScreenScript : MonoBehaviour
 
     void SetTickerText(string text)
     {
-        string strToPost = "News: " + text;
-
-        tickerTextActual.text = strToPost;
+        tickerTextActual.text = "News: " + text;
     }
 
     public void NewMail(string mailText, string optionNr)
     {
-        string strMail =  mailText;
-
-        mailTextActual.text = strMail;
+        mailTextActual.text = mailText;
 
         audioSource.PlayOneShot(mailSound);
     }

@@ -72,8 +72,7 @@ public class radioScript : MonoBehaviour
         if (radioSounds.Count > 0)
         {
             int rnd = Random.Range(0, radioSounds.Count);
-            AudioClip radioClip = radioSounds[rnd];
-            return radioClip;
+            return radioSounds[rnd];
 
         }
         else

@@ -180,8 +180,6 @@ public class xmlReaderScript : MonoBehaviour
 
     public string GetRandomObjectName()
     {
-        string objName = "NONE";
-
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.LoadXml(xmlAsset.text);
@@ -195,15 +193,12 @@ public class xmlReaderScript : MonoBehaviour
 
         var loadedObjAttributes = rootNode.ChildNodes[rnd].Attributes;
 
-        objName = loadedObjAttributes["objName"].Value;
-
-        return objName;
+        return loadedObjAttributes["objName"].Value;
 
     }
 
     public string GetRandomNewsText()
     {
-        string text="NONE";
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         doc.LoadXml(xmlTickerAsset.text);
@@ -213,9 +208,7 @@ public class xmlReaderScript : MonoBehaviour
         int numberOfObjects = rootNode.ChildNodes.Count;
         int rnd = Random.Range(0, numberOfObjects);
 
-        text = rootNode.ChildNodes[rnd].InnerText;
-
-        return text;
+        return rootNode.ChildNodes[rnd].InnerText;
 
     }
 
