@@ -48,19 +48,19 @@ public class playerMove : MonoBehaviour
 
     private void HandleLookHorizontal()
     {
-        Vector3 newPos = Input.mousePosition;
+        Vector3 mousePosition = Input.mousePosition;
 
         // Turning happens within 2 pixels of an edge, at 1 degree per frame, so the turn speed
         // depends on frame rate.
-        if (newPos.x <= 2)
+        if (mousePosition.x <= 2)
         {
-            yaw -= (rotationSpeed);
+            yaw -= rotationSpeed;
 
         }
 
         if (Input.mousePosition.x >= (Screen.width - 2))
         {
-            yaw += (rotationSpeed);
+            yaw += rotationSpeed;
 
         }
 
@@ -78,20 +78,20 @@ public class playerMove : MonoBehaviour
 
     private void HandleLookVertical()
     {
-        Vector3 newPos = Input.mousePosition;
+        Vector3 mousePosition = Input.mousePosition;
 
         // Pitch rises when the mouse is at the bottom edge because a positive X rotation tilts the
         // view down in Unity.
-        if (newPos.y <= 2)
+        if (mousePosition.y <= 2)
         {
-            pitch += (rotationSpeed);
+            pitch += rotationSpeed;
 
 
         }
 
         if (Input.mousePosition.y >= (Screen.height - 2))
         {
-            pitch -= (rotationSpeed);
+            pitch -= rotationSpeed;
 
 
         }

@@ -205,8 +205,8 @@ public class xmlReaderScript : MonoBehaviour
 
         XmlNode rootNode = doc.FirstChild.NextSibling; //news entries
 
-        int numberOfObjects = rootNode.ChildNodes.Count;
-        int rnd = Random.Range(0, numberOfObjects);
+        int numberOfEntries = rootNode.ChildNodes.Count;
+        int rnd = Random.Range(0, numberOfEntries);
 
         return rootNode.ChildNodes[rnd].InnerText;
 
