@@ -285,33 +285,31 @@ public class GameController : MonoBehaviour
         // radio text stays empty.
         chosenOption = "NONE";
 
+        switch (optionId)
         {
-            switch (optionId)
-            {
-                case "1":
-                    chosenOption = button1AssignedOptionId;
-                    break;
-                case "2":
-                    chosenOption = button2AssignedOptionId;
-                    break;
-                case "3":
-                    chosenOption = button3AssignedOptionId;
-                    break;
-            }
+            case "1":
+                chosenOption = button1AssignedOptionId;
+                break;
+            case "2":
+                chosenOption = button2AssignedOptionId;
+                break;
+            case "3":
+                chosenOption = button3AssignedOptionId;
+                break;
         }
 
-            switch(chosenOption)
-            {
-                case "1":
-                    radioMessage = currentEvt.option1.radioText;
-                    break;
-                case "2":
-                    radioMessage = currentEvt.option2.radioText;
-                    break;
-                case "3":
-                    radioMessage = currentEvt.option3.radioText;
-                    break;
-            }
+        switch(chosenOption)
+        {
+            case "1":
+                radioMessage = currentEvt.option1.radioText;
+                break;
+            case "2":
+                radioMessage = currentEvt.option2.radioText;
+                break;
+            case "3":
+                radioMessage = currentEvt.option3.radioText;
+                break;
+        }
 
         option1Monitor.SetLogo();
         option2Monitor.SetLogo();
