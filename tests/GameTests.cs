@@ -7,10 +7,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, each through the desk scene as the start builds it, played frame by
-/// frame. The engine stand-in is one static world, so the tests of this one class run in turn.
+/// One test for each thing the game does, each through the desk scene as the start builds it,
+/// played frame by frame. The engine stand-in is one static world, so the tests of this one class
+/// run in turn.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     static readonly XElement objectsXml = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "Resources", "ObjectsXml.xml")).Root;
 
